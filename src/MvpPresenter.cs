@@ -139,8 +139,9 @@ namespace Misadex.ConsoleMvp
                         // Get the text element and do some simple bounds checking
                         var element = View.ActiveInput as Components.ITextInputComponent;
                         // Arrow keys and other non-character keys give KeyChar 0, which the switch
-                        // handles by Key instead.
-                        int keyChar = cki.KeyChar;
+                        // handles by Key instead. Enter, Backspace and Tab are taken by Key, as a
+                        // terminal may give LF for Enter and 0 for Backspace and Shift-Tab.
+                        int keyChar = cki.Key == ConsoleKey.Enter ? 13 : cki.Key == ConsoleKey.Backspace ? 8 : cki.Key == ConsoleKey.Tab ? 9 : cki.KeyChar;
 
                         // Course of action for this keypress
                         bool isDone = false;
@@ -192,7 +193,7 @@ namespace Misadex.ConsoleMvp
                     else
                     {
                         // Populate KeyBuffer and Enter Event
-                        if (cki.KeyChar == '\r')
+                        if (cki.Key == ConsoleKey.Enter)
                         {
                             // The buffer is cleared only after handlers get it, so they see the
                             // whole line.

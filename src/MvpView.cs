@@ -114,11 +114,19 @@ namespace Misadex.ConsoleMvp
             var backgroundColor = Console.BackgroundColor;
             var foregroundColor = Console.ForegroundColor;
             // The console window and buffer are resized to the view so that nothing scrolls; this
-            // throws if the size is larger than the console allows.
-            Console.WindowHeight = Height;
-            Console.WindowWidth = Width;
-            Console.BufferHeight = Height;
-            Console.BufferWidth = Width;
+            // throws if the size is larger than the console allows. A terminal that can't be
+            // resized throws NotSupportedException, which alone is passed over: the view is drawn
+            // at the terminal's size.
+            try
+            {
+                Console.WindowHeight = Height;
+                Console.WindowWidth = Width;
+                Console.BufferHeight = Height;
+                Console.BufferWidth = Width;
+            }
+            catch (NotSupportedException)
+            {
+            }
             Console.BackgroundColor = WindowColor;
             Console.Clear();
             // Components draw in the order they were added, so later ones overlap earlier ones.
