@@ -95,14 +95,14 @@ namespace Misadex.ConsoleMvp
         public bool Active
         {
             get { return _active;}
-            // Only a false-to-true change draws; the setter never stores the value directly, and
-            // Draw is what sets the flag.
+            // Only a false-to-true change draws; Draw sets the flag as well.
             set
             {
                 if (!_active && value)
                 {
                     Draw();
                 }
+                _active = value;
             }
         }
 

@@ -105,16 +105,16 @@ namespace Misadex.ConsoleMvp.Components
             var be = GetBorderElements(Border);
             var h = "".PadRight(Width - 2, be.Horizontal);
             Console.Write("{0}{1}{2}", be.TopLeft, h, be.TopRight);
-            // Side bars fill rows 1 to Height - 1 and the bottom edge goes on row Height, so the
-            // frame spans Height + 1 rows in total.
-            for (var i = 1; i < Height; i++)
+            // Side bars fill rows 1 to Height - 2 and the bottom edge goes on row Height - 1, so the
+            // frame spans Height rows, as it spans Width columns.
+            for (var i = 1; i < Height - 1; i++)
             {
                 Console.SetCursorPosition(Position.X, Position.Y + i);
                 Console.Write(be.Vertical);
                 Console.SetCursorPosition(Position.X + Width - 1, Position.Y + i);
                 Console.Write(be.Vertical);
             }
-            Console.SetCursorPosition(Position.X, Position.Y + Height);
+            Console.SetCursorPosition(Position.X, Position.Y + Height - 1);
             Console.Write("{0}{1}{2}", be.BottomLeft, h, be.BottomRight);
         }
 

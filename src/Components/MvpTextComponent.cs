@@ -36,7 +36,7 @@ namespace Misadex.ConsoleMvp.Components
                     // 7, l is 4, giving 4 spaces, "abc", then 3 spaces.
                     var pad = Width - Text.Length;
                     var l = (int) Math.Ceiling(pad/2m);
-                    var cText = Text.PadRight(l + (Text.Length)).PadLeft(Width);
+                    var cText = Text.PadLeft(l + (Text.Length)).PadRight(Width);
                     return cText;
                 case Alignment.Right:
                     return Text.PadLeft(Width);
