@@ -186,7 +186,9 @@ namespace Misadex.ConsoleMvp
                         if (forceControlID >= 0)
                         {
                             View.ActiveInput.Done(isDone);
-                            View.Inputs[forceControlID].SetActive();
+                            // A handler that called ClearInput has left the form: focus stays out
+                            if (View.ActiveInput != null)
+                                View.Inputs[forceControlID].SetActive();
                         }
 
                     }
