@@ -17,7 +17,7 @@ namespace Misadex.ConsoleMvp.Globals
             sound = sound.Trim().ToLower();
             if (!sounds.ContainsKey(sound))
             {
-                var file = @"Sounds\" + sound;
+                var file = Path.Combine("Sounds", sound);
                 // A missing file returns false and is not cached, so later calls look for it
                 // again.
                 if (!File.Exists(file))
