@@ -36,7 +36,7 @@ namespace Misadex.ConsoleMvp.Tests
             var s = _out.ToString();
             Assert.Contains("┌" + new string('─', 28) + "┐", s);
             Assert.Contains("└" + new string('─', 28) + "┘", s);
-            Assert.Contains("  Title   ", s);
+            Assert.Contains("   Title  ", s);
             Assert.Contains("╔" + new string('═', 12) + "╗", s);
             Assert.Contains("Name:     ", s);
         }
