@@ -10,7 +10,7 @@ namespace Misadex.ConsoleMvp.Tests
     /// Runs the example program on an 80x25 terminal made by script, writes keys to it once the
     /// screen is drawn and reads what the screen shows.
     /// </summary>
-    public class ExampleTests
+    public class ExampleTests : IDisposable
     {
         private const string Escape = "\u001b";
         private const string Up = "\u001bOA";
@@ -73,6 +73,14 @@ namespace Misadex.ConsoleMvp.Tests
             }
         }
 
+        /// <summary>
+        /// A test that failed before the program ended leaves no program waiting for keys.
+        /// </summary>
+        public void Dispose()
+        {
+            if (!_process.HasExited) _process.Kill();
+        }
+
         private int exitCode()
         {
             Assert.True(_process.WaitForExit(10000), "The program did not end");
@@ -87,8 +95,8 @@ namespace Misadex.ConsoleMvp.Tests
             send("Annx", Backspace, "\r", "pw", ShiftTab, "e", Down, "\t", Up, Down, "\r");
 
             Assert.True(waitFor("Hello, Anne!"), "No greeting");
-            Assert.Contains("Name: Ann", _screen.ToString());
-            Assert.Contains("**", _screen.ToString());
+            Assert.True(waitFor("Name: Ann"), "The name was not logged");
+            Assert.True(waitFor("**"), "The password was not masked");
             send(Escape);
             exitCode();
         }
