@@ -152,6 +152,20 @@ namespace Misadex.ConsoleMvp.Tests
             Assert.Equal("b  " + Environment.NewLine + "cde" + Environment.NewLine, drawn(list.Draw));
         }
 
+        private class Blank : MvpComponent
+        {
+        }
+
+        [Fact]
+        public void DrawsAComponentWithoutADrawOfItsOwn()
+        {
+            var view = new MvpView();
+            var blank = view.AddComponent(new Blank());
+            view.Active = true;
+
+            Assert.Equal("", drawn(() => blank.Visible = false));
+        }
+
         [Fact]
         public void DrawsNothingOnceTheViewIsInactive()
         {

@@ -7,7 +7,7 @@ namespace Misadex.ConsoleMvp.Components
     {
         public virtual void Draw()
         {
-            Draw(null);
+            Draw(() => { });
         }
 
         /// <summary>
