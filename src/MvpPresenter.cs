@@ -202,7 +202,11 @@ namespace Misadex.ConsoleMvp
                             OnEnterPressed(KeyBuffer);
                             KeyBuffer = string.Empty;
                         }
-                        else if (cki.KeyChar != '\0')
+                        // Backspace deletes the last character; Tab and other control keys are
+                        // not added to the line.
+                        else if (cki.Key == ConsoleKey.Backspace && KeyBuffer.Length > 0)
+                            KeyBuffer = KeyBuffer.Substring(0, KeyBuffer.Length - 1);
+                        else if (!char.IsControl(cki.KeyChar))
                             KeyBuffer += cki.KeyChar;
                     }
                 }

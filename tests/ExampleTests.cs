@@ -104,9 +104,10 @@ namespace Misadex.ConsoleMvp.Tests
         [Fact]
         public void TakesACommandLineAfterTheForm()
         {
-            send(Up, "\r", "hi {0}", "\r");
+            // Backspace takes the "x" off the line and Tab adds nothing to it.
+            send(Up, "\r", "hi {0}x", Backspace, "\t", "\r");
 
-            Assert.True(waitFor("> hi {0}"), "The line was not shown");
+            Assert.True(waitFor("> hi {0}   "), "The line was not shown as typed");
             send("quit", "\r");
             Assert.Equal(0, exitCode());
         }
