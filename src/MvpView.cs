@@ -78,7 +78,7 @@ namespace Misadex.ConsoleMvp
             // The caret is shown only while a text input is active.
             internal set
             {
-                if (value != null && value is ITextInputComponent)
+                if (value is ITextInputComponent)
                 {
                     Console.CursorVisible = true;
                 }
@@ -132,8 +132,6 @@ namespace Misadex.ConsoleMvp
             // Components draw in the order they were added, so later ones overlap earlier ones.
             _components.ForEach(p => p.Draw());
             Console.SetCursorPosition(left, top);
-            Console.BackgroundColor = backgroundColor;
-            Console.ForegroundColor = foregroundColor;
             Console.BackgroundColor = backgroundColor;
             Console.ForegroundColor = foregroundColor;
         }
