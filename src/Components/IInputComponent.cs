@@ -23,7 +23,7 @@ namespace Misadex.ConsoleMvp.Components
         string Text { get; set; }
         // Keep this in this assembly to prevent instantiation
         bool SafeAddText(char keyChar);
-        bool SafeAddText(string keyChar);
+        bool SafeAddText(string text);
     }
 
 }

@@ -14,10 +14,10 @@ namespace Misadex.ConsoleMvp.Components
         {
             // Swaps in a masked copy only while drawing and then restores the real text, so Text
             // still returns the real characters.
-            var rt = Text;
-            _text = "".PadLeft(rt.Length, '*');
+            var realText = Text;
+            _text = "".PadLeft(realText.Length, '*');
             base.Draw();
-            _text = rt;
+            _text = realText;
         }
     }
 }

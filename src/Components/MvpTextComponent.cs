@@ -36,8 +36,7 @@ namespace Misadex.ConsoleMvp.Components
                     // 7, l is 4, giving 4 spaces, "abc", then 3 spaces.
                     var pad = Width - Text.Length;
                     var l = (int) Math.Ceiling(pad/2m);
-                    var cText = Text.PadLeft(l + (Text.Length)).PadRight(Width);
-                    return cText;
+                    return Text.PadLeft(l + Text.Length).PadRight(Width);
                 case Alignment.Right:
                     return Text.PadLeft(Width);
                 default:
@@ -77,13 +76,13 @@ namespace Misadex.ConsoleMvp.Components
         public bool SafeAddText(string s)
         {
             var result = true;
-            var ttext = Text + s;
-            if (ttext.Length > Width)
+            var newText = Text + s;
+            if (newText.Length > Width)
             {
-                ttext = ttext.Substring(ttext.Length - Width);
+                newText = newText.Substring(newText.Length - Width);
                 result = false;
             }
-            Text = ttext;
+            Text = newText;
             return result;
         }
 
