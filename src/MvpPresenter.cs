@@ -98,9 +98,9 @@ namespace Misadex.ConsoleMvp
         /// </summary>
         protected void ClearInput()
         {
-            var temp = View.ActiveInput;        // Need the element
+            var input = View.ActiveInput;       // Need the element
             View.ActiveInput = null;            // Clear the property so the loop doesn't catch it
-            temp.Done(false);                   // Complete the input
+            input.Done(false);                  // Complete the input
         }
 
         public void Run()
@@ -213,7 +213,7 @@ namespace Misadex.ConsoleMvp
             } while (!_exit);
 
             // Always reset exit flag and view active
-            _exit = false;          // Reset in case we want this to loop gain
+            _exit = false;          // Reset in case we want this to loop again
             // Reset so that Run can be called again on the same presenter.
             View.Active = false;    // We aren't active anymore
         }

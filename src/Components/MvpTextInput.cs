@@ -46,7 +46,7 @@ namespace Misadex.ConsoleMvp.Components
             // The caret is placed before the base call, because the base SetActive makes the
             // cursor visible for text inputs.
             Console.SetCursorPosition(Position.X + Text.Length, Position.Y);
-    		base.SetActive(actionOnDone);
+            base.SetActive(actionOnDone);
         }
 
         public override void Done(bool pressed)
